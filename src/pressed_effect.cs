@@ -1,0 +1,81 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class pressed_effect : MonoBehaviour
+{
+	public bool is_acc;
+
+	public bool is_brake;
+
+	public Texture2D normal_acc;
+
+	public Texture2D pressed_acc;
+
+	public Texture2D normal_brake_image;
+
+	public Texture2D pressed_brake_image;
+
+	/// <summary>
+	/// Read from the object tagged "main", which must carry CarMain.
+	/// </summary>
+	private CarMain obj;
+
+	private GUITexture tex;
+
+	private Vector3 normal = new Vector3(0.03f, 0.1f, 1f);
+
+	private Vector3 pressed = new Vector3(-0.05f, -0.05f, 1f);
+
+	private Vector3 normal1 = new Vector3(0.04f, -0.03f, 1f);
+
+	private Vector3 pressed1 = new Vector3(-0.06f, -0.1f, 1f);
+
+	/// <summary>
+	/// This holds the current scale, not the starting one. It is eased 5% of the gap toward a
+	/// target each frame, so about half the gap closes in 14 frames.
+	/// </summary>
+	private Vector3 original_scale;
+
+	public virtual void Start()
+	{
+		GameObject val = GameObject.FindGameObjectWithTag("main");
+		this.obj = (CarMain)val.GetComponent("CarMain");
+		this.tex = (GUITexture)this.gameObject.GetComponent("GUITexture");
+		this.original_scale = this.tex.transform.localScale;
+	}
+
+	/// <summary>
+	/// LateUpdate runs after every Update, so this frame's pedal flags are already set.
+	/// </summary>
+	public virtual void LateUpdate()
+	{
+		if (this.is_acc)
+		{
+			if (this.obj.acc_pressed)
+			{
+				this.tex.texture = this.pressed_acc;
+				this.original_scale = Vector3.Lerp(this.original_scale, this.pressed, 0.05f);
+				this.tex.gameObject.transform.localScale = this.original_scale;
+			}
+			else
+			{
+				this.tex.texture = this.normal_acc;
+				this.original_scale = Vector3.Lerp(this.original_scale, this.normal, 0.05f);
+				this.tex.gameObject.transform.localScale = this.original_scale;
+			}
+		}
+		else if (this.obj.brake_pressed)
+		{
+			this.tex.texture = this.pressed_brake_image;
+			this.original_scale = Vector3.Lerp(this.original_scale, this.pressed1, 0.05f);
+			this.tex.gameObject.transform.localScale = this.original_scale;
+		}
+		else
+		{
+			this.tex.texture = this.normal_brake_image;
+			this.original_scale = Vector3.Lerp(this.original_scale, this.normal1, 0.05f);
+			this.tex.gameObject.transform.localScale = this.original_scale;
+		}
+	}
+}
