@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using StartApp;
 using UnityEngine;
-using Boo.Lang;
 
 [System.Serializable]
 public class main_menu : MonoBehaviour
