@@ -536,13 +536,13 @@ public virtual void OnGUI()
 					GUI.DrawTexture(failR, success);
 					
 					// Level 60 has no next button; level_checker blocks a second load. Scene names
-					// are "l" plus the number, e.g. "l12".
+					// are "r1l" plus the number, e.g. "r1l12".
 					if(main_menu.level_no != 60 && GUI.Button(nextR, string.Empty, next) && !level_checker)
 					{
 						Camera.main.SendMessage("Click");
 						level_checker = true;
 		                int next_level = (main_menu.level_no+1);
-		                string y1 = "l"+next_level;
+		                string y1 = "r1l"+next_level;
 		                main_menu.level_no = next_level;
 		                Application.LoadLevel(y1);
 					}

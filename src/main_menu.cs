@@ -230,7 +230,7 @@ public class main_menu : MonoBehaviour
         int xp = PlayerPrefs.GetInt("mission_locker");
         // Rank comes from "mission_locker", the same key that unlocks routes in OnGUI, not from
         // "total_xp". Bands: 0-3 Newbie, 4-9 Mature, 10-16 Expert (bus 2), 17-20 Master (bus 2),
-        // 21 and up E lite (buses 2 and 3). A missing key reads as 0, so a fresh install is Newbie
+        // 21 and up Elite (buses 2 and 3). A missing key reads as 0, so a fresh install is Newbie
         // with only bus 1.
         if (xp <= 3)
         {
@@ -254,7 +254,7 @@ public class main_menu : MonoBehaviour
         {
             bus2_allow = true;
             bus3_allow = true;
-            rank_label = "E lite";
+            rank_label = "Elite";
         }
 
         // The scene must contain an object named "PlayServices". GameObject.Find returns null
