@@ -13,22 +13,30 @@ public sealed class Play : IDisposable
 {
 	readonly string prefs = Path.GetTempFileName();
 	readonly StringWriter output = new StringWriter();
-	readonly Session session;
+	Session session;
 
-	/// <summary>The game's statics as a new process has them, and the saved progress given.</summary>
+	/// <summary>A new start with the saved progress given.</summary>
 	public Play(int mission_locker = 0, int total_xp = 0)
+	{
+		PlayerPrefs.path = prefs;
+		PlayerPrefs.SetInt("mission_locker", mission_locker);
+		PlayerPrefs.SetInt("total_xp", total_xp);
+		Restart();
+	}
+
+	/// <summary>Starts the game again on the same progress, with its statics as a new process has them.</summary>
+	public void Restart()
 	{
 		foreach (FieldInfo f in typeof(CarMain).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
 			if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 		HZVideoAd.available = HZInterstitialAd.available = false;
-		PlayerPrefs.path = prefs;
-		PlayerPrefs.SetInt("mission_locker", mission_locker);
-		PlayerPrefs.SetInt("total_xp", total_xp);
+		output.GetStringBuilder().Clear();
 		session = new Session(output);
+		Out = output.ToString();
 	}
 
-	/// <summary>What the commands since the last call printed.</summary>
-	public string Out { get; private set; } = "";
+	/// <summary>What the start or the last commands printed.</summary>
+	public string Out { get; private set; }
 
 	public Play Do(params string[] commands)
 	{
