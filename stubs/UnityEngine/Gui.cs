@@ -22,8 +22,6 @@ namespace UnityEngine
 		public GUIStyleState focused = new GUIStyleState();
 		public int fontSize;
 
-		public GUIStyle() { }
-
 		public GUIStyle(string name) { this.name = name; }
 	}
 
@@ -159,7 +157,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Whether a screen point, in pixels from the bottom left, is inside.</summary>
-		public bool HitTest(Vector3 screenPosition) { return Area().Contains(screenPosition); }
+		public bool HitTest(Vector3 screenPosition) { return Area().Contains(new Vector2(screenPosition.x, screenPosition.y)); }
 
 		/// <summary>The area from the top left, as the screen's lines give rects.</summary>
 		internal Rect ScreenRect()

@@ -17,15 +17,11 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) { return o != null && !o.destroyed; }
 
-		public static Object Instantiate(Object original) { return Instantiate(original, Vector3.zero, Quaternion.identity, false); }
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate(original, position, rotation, true); }
-
 		/// <summary>
 		/// Copies the object with its children and components, points references inside the copied
 		/// hierarchy at the copies, puts the copy in the scene and calls its Awake at once.
 		/// </summary>
-		static Object Instantiate(Object original, Vector3 position, Quaternion rotation, bool place)
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>();
@@ -34,11 +30,8 @@ namespace UnityEngine
 			foreach (Object o in map.Values)
 				if (o is Component c && !(c is Transform))
 					Remap(c, map);
-			if (place)
-			{
-				copy.transform.position = position;
-				copy.transform.rotation = rotation;
-			}
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			Engine.Enter(copy);
 			return map[original];
 		}
