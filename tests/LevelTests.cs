@@ -51,9 +51,8 @@ public class LevelTests
 		Assert.Equal(1, Bus(1).brakeInput);
 		p.Do("lift");
 
-		Engine.SetAxis("Jump", 2);
 		Bus(1).rigidbody.velocity = new Vector3(0, 0, 10);
-		p.Do("frames 1");
+		p.Do("jump 2");
 		Assert.Equal(1, Bus(1).handbrakeInput);
 		Assert.Equal(36, p.Main.speed_main);
 	}
@@ -171,15 +170,14 @@ public class LevelTests
 	{
 		using var p = new Play();
 		p.Level(1, bus: 2);
-		p.Main.SwitchCar(1);
+		p.Do("send main SwitchCar 1");
 		var camera = Play.Find<CameraControl>("Main Camera");
 		Assert.Same(Bus(1), p.Main.getSelectedCar());
 		Assert.Same(Bus(1).transform, camera.Target);
 		Assert.Same(Play.Find<CarCameras>("bus3").CameraLookAtPoint, camera.Target2);
 		Assert.Equal(1, Bus(3).brakeInput);
-		p.Main.SwitchCar(-1);
+		p.Do("send main SwitchCar -1");
 		Assert.Same(Bus(3), p.Main.getSelectedCar());
-		p.Do("frames 1");
 		Assert.Equal(0, Bus(3).brakeInput);
 		Assert.Equal(1, Bus(1).brakeInput);
 	}

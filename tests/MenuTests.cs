@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -145,17 +146,15 @@ public class MenuTests
 	{
 		using var p = new Play();
 		p.Do("frames 1");
-		Engine.log.Clear();
 		HZInterstitialAd.available = true;
-		p.Menu.showads();
-		p.Menu.showads();
+		string log = p.Do("send menu showads", "send menu showads").Out;
 		HZVideoAd.available = true;
-		p.Menu.showads();
+		log += p.Do("send menu showads").Out;
 		HZVideoAd.available = HZInterstitialAd.available = false;
-		p.Menu.showads();
-		p.Menu.showads();
+		log += p.Do("send menu showads", "send menu showads").Out;
 		Assert.Equal(new[] { "Heyzap: interstitial shown", "StartApp: ad shown", "StartApp: ad loaded", "Heyzap: video shown",
-			"StartApp: ad shown", "StartApp: ad loaded", "StartApp: ad shown", "StartApp: ad loaded" }, Engine.log);
+			"StartApp: ad shown", "StartApp: ad loaded", "StartApp: ad shown", "StartApp: ad loaded" },
+			log.Split('\n').Where(l => l.StartsWith("log ")).Select(l => l.Substring(4).TrimEnd()));
 		Assert.Equal(5, main_menu.ads_looper);
 	}
 
