@@ -137,13 +137,10 @@ public class Session
 					+ (o.GetComponent<CarSettings>().externalInput ? " AI" : ""));
 			var ai = o.GetComponent<carAI>();
 			if (ai != null)
-			{
-				Texture paint = o.renderer.material.mainTexture;
 				output.WriteLine(at + " heading " + V(o.transform.forward) + " marker " + ai.currentWaypoint + " gear " + ai.CurrentGear
 					+ " torque " + F(ai.FrontLeftWheel.motorTorque) + " " + F(ai.FrontRightWheel.motorTorque)
 					+ " steer " + F(ai.FrontLeftWheel.steerAngle) + " " + F(ai.FrontRightWheel.steerAngle)
-					+ " paint " + (paint == null ? "(none)" : paint.name));
-			}
+					+ " paint " + o.renderer.material.mainTexture.name);
 			if (o.GetComponent<carAI_mine>() != null)
 				output.WriteLine(at + " heading " + V(o.transform.forward) + " force " + V(o.rigidbody.relativeForce));
 		}
