@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The steering wheel on the circle object. A finger put down on it and moved turns it by the
-/// change of the finger's angle about its centre, within ±300; CarMain steers by wheelAngle.
+/// change of the finger's angle about its centre, within ±300, counterclockwise positive;
+/// CarMain steers by wheelAngle, sign-flipped.
 /// </summary>
 [System.Serializable]
 public class rotating_gui_wheel : MonoBehaviour
@@ -32,11 +33,11 @@ public class rotating_gui_wheel : MonoBehaviour
 				finger = -1;
 			else if(t.fingerId == finger && t.phase == TouchPhase.Moved)
 			{
-				// Angles are taken in the GUI's layout, y down, so a clockwise turn is positive,
-				// as RotateAroundPivot draws it.
+				// Angles are taken in the GUI's layout, y down, where a clockwise turn is positive,
+				// so the change is sign-flipped.
 				float before = AngleOf(ToLayout(t.position - t.deltaPosition));
 				float now = AngleOf(ToLayout(t.position));
-				wheelAngle = Mathf.Clamp(wheelAngle + Mathf.DeltaAngle(before, now), -300, 300);
+				wheelAngle = Mathf.Clamp(wheelAngle - Mathf.DeltaAngle(before, now), -300, 300);
 			}
 		}
 	}
@@ -56,7 +57,7 @@ public class rotating_gui_wheel : MonoBehaviour
 		var res_w = Screen.width / native_width;
 		var res_h = Screen.height / native_height;
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(res_w, res_h, 1));
-		GUIUtility.RotateAroundPivot(wheelAngle, new Vector2(wheelR.center.x * res_w, wheelR.center.y * res_h));
+		GUIUtility.RotateAroundPivot(-wheelAngle, new Vector2(wheelR.center.x * res_w, wheelR.center.y * res_h));
 		GUI.DrawTexture(wheelR, wheel);
 	}
 }

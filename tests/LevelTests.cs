@@ -32,9 +32,9 @@ public class LevelTests
 	{
 		using var p = new Play();
 		p.Level(1).Do("hold 200 500", "drag 100 30", "lift", "frames 1");
-		Assert.True(rotating_gui_wheel.wheelAngle > 0);
+		Assert.True(Bus(1).steerInput > 0);
 		Assert.Equal(rotating_gui_wheel.wheelAngle / -300f, Bus(1).steerInput);
-		Assert.True(p.Shows("turn " + rotating_gui_wheel.wheelAngle.ToString("0.#", CultureInfo.InvariantCulture) + " about 200 620"));
+		Assert.True(p.Shows("turn " + (-rotating_gui_wheel.wheelAngle).ToString("0.#", CultureInfo.InvariantCulture) + " about 200 620"));
 
 		p.Do(Accelerator, "frames 30");
 		float throttle = Bus(1).motorInput;

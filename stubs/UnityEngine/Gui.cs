@@ -141,7 +141,7 @@ namespace UnityEngine
 
 		static string Num(float f)
 		{
-			return f.ToString("0.#", CultureInfo.InvariantCulture);
+			return (System.Math.Round(f, 1) + 0.0).ToString("0.#", CultureInfo.InvariantCulture);
 		}
 	}
 
