@@ -141,7 +141,7 @@ namespace UnityEngine
 
 		static string Num(float f)
 		{
-			return (System.Math.Round(f, 1) + 0.0).ToString("0.#", CultureInfo.InvariantCulture);
+			return (Math.Round(f, 1) + 0.0).ToString("0.#", CultureInfo.InvariantCulture);
 		}
 	}
 
