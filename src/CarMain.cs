@@ -152,10 +152,10 @@ public virtual CarControl getSelectedCar()
 public virtual void Awake()
 	{
 		m_currentCar = main_menu.bus_no;
-		Cars[m_currentCar].active = true;
 		m_CarTelemetry = GetComponent(typeof(CarTelemetry)) as CarTelemetry;	// component containing useful information
 		if(m_currentCar>=Cars.Length)
 			m_currentCar = Cars.Length-1;
+		Cars[m_currentCar].active = true;
 		for(var i=0; i<Cars.Length; i++)                                        // disable all cars
 			DisableCar(Cars[i]);
 		SelectCar(Cars[m_currentCar]);

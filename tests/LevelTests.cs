@@ -25,6 +25,12 @@ public class LevelTests
 			Assert.Equal(1, Bus(n).brakeInput);
 		}
 		Assert.Equal(200, Play.Find<game_controller>("Player").level_xp);
+
+		// A route with fewer buses than the chosen one drives its last bus.
+		p.Main.Cars = new[] { Bus(1), Bus(2) };
+		main_menu.bus_no = 2;
+		p.Main.Awake();
+		Assert.Same(Bus(2), p.Main.getSelectedCar());
 	}
 
 	[Fact]
