@@ -87,12 +87,12 @@ public class carAI : MonoBehaviour
 		// This is distance moved this frame times 100, so "slow" means under 0.01 units per frame.
 		this.speed = (this.transform.position - this.prev_pos).magnitude * 100f;
 		this.prev_pos = this.transform.position;
-		if (!(this.speed >= 1f))
+		if (this.speed < 1f)
 		{
 			this.child_obj.active = false;
-			Quaternion quaternion = Quaternion.LookRotation(this.waypoints[this.currentWaypoint].position - this.transform.position);
+			Quaternion targetRotation = Quaternion.LookRotation(this.waypoints[this.currentWaypoint].position - this.transform.position);
 			float t = Mathf.Min(0.5f * Time.deltaTime, 1f);
-			this.transform.rotation = Quaternion.Lerp(this.transform.rotation, quaternion, t);
+			this.transform.rotation = Quaternion.Lerp(this.transform.rotation, targetRotation, t);
 			this.child_obj.active = true;
 			this.destroy++;
 			if (this.destroy >= 250)
@@ -114,50 +114,50 @@ public class carAI : MonoBehaviour
 	{
 		// Above max RPM, take the lowest gear whose ratio brings the left wheel under max. If none
 		// does, keep the current gear.
-		if (!(this.EngineRPM < this.MaxEngineRPM))
+		if (this.EngineRPM >= this.MaxEngineRPM)
 		{
-			int currentGear = this.CurrentGear;
+			int gearUnderMax = this.CurrentGear;
 			for (int i = 0; i < this.GearRatio.Length; i++)
 			{
-				if (!(this.FrontLeftWheel.rpm * this.GearRatio[i] >= this.MaxEngineRPM))
+				if (this.FrontLeftWheel.rpm * this.GearRatio[i] < this.MaxEngineRPM)
 				{
-					currentGear = i;
+					gearUnderMax = i;
 					break;
 				}
 			}
-			this.CurrentGear = currentGear;
+			this.CurrentGear = gearUnderMax;
 		}
 		// At or below min RPM, scan from the highest index down and take the first gear that
 		// brings the left wheel above min.
-		if (!(this.EngineRPM <= this.MinEngineRPM))
+		if (this.EngineRPM > this.MinEngineRPM)
 		{
 			return;
 		}
-		int currentGear2 = this.CurrentGear;
-		for (int num = this.GearRatio.Length - 1; num >= 0; num += -1)
+		int gearOverMin = this.CurrentGear;
+		for (int i = this.GearRatio.Length - 1; i >= 0; i--)
 		{
-			if (!(this.FrontLeftWheel.rpm * this.GearRatio[num] <= this.MinEngineRPM))
+			if (this.FrontLeftWheel.rpm * this.GearRatio[i] > this.MinEngineRPM)
 			{
-				currentGear2 = num;
+				gearOverMin = i;
 				break;
 			}
 		}
-		this.CurrentGear = currentGear2;
+		this.CurrentGear = gearOverMin;
 	}
 
 	public virtual void GetWaypoints()
 	{
 		Transform[] componentsInChildren = this.waypointContainer.GetComponentsInChildren<Transform>();
 		this.waypoints = this.waypointContainer.GetComponentsInChildren<Transform>();
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
 			// GetComponentsInChildren also returns the container itself. Skipping it shifts the
 			// markers down one place, in hierarchy order.
 			if (componentsInChildren[i] != this.waypointContainer.transform)
 			{
-				this.waypoints[num] = componentsInChildren[i];
-				num++;
+				this.waypoints[count] = componentsInChildren[i];
+				count++;
 			}
 		}
 	}
@@ -166,12 +166,12 @@ public class carAI : MonoBehaviour
 	{
 		// The target is flattened to the car's own height, so marker elevation does not affect
 		// steering.
-		Vector3 val = this.transform.InverseTransformPoint(new Vector3(this.waypoints[this.currentWaypoint].position.x, this.transform.position.y, this.waypoints[this.currentWaypoint].position.z));
-		this.inputSteer = val.x / val.magnitude;
+		Vector3 relativeTarget = this.transform.InverseTransformPoint(new Vector3(this.waypoints[this.currentWaypoint].position.x, this.transform.position.y, this.waypoints[this.currentWaypoint].position.z));
+		this.inputSteer = relativeTarget.x / relativeTarget.magnitude;
 		// Torque drops to 0 on sharp turns. Otherwise it is the forward share minus the steer. For
 		// example, steer 0.3 gives 0.954 - 0.3 = 0.65, and a target behind gives negative torque.
-		this.inputTorque = ((!(Mathf.Abs(this.inputSteer) >= 0.5f)) ? (val.z / val.magnitude - Mathf.Abs(this.inputSteer)) : 0f);
-		if (!(val.magnitude >= 60f))
+		this.inputTorque = (Mathf.Abs(this.inputSteer) >= 0.5f) ? 0f : relativeTarget.z / relativeTarget.magnitude - Mathf.Abs(this.inputSteer);
+		if (relativeTarget.magnitude < 60f)
 		{
 			this.currentWaypoint++;
 			if (this.currentWaypoint >= this.waypoints.Length)

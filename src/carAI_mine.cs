@@ -62,63 +62,63 @@ public class carAI_mine : MonoBehaviour
 
 	public virtual void ShiftGears()
 	{
-		if (!(this.EngineRPM < this.MaxEngineRPM))
+		if (this.EngineRPM >= this.MaxEngineRPM)
 		{
-			int currentGear = this.CurrentGear;
+			int gearUnderMax = this.CurrentGear;
 			for (int i = 0; i < this.GearRatio.Length; i++)
 			{
-				if (!(this.FrontLeftWheel.rpm * this.GearRatio[i] >= this.MaxEngineRPM))
+				if (this.FrontLeftWheel.rpm * this.GearRatio[i] < this.MaxEngineRPM)
 				{
-					currentGear = i;
+					gearUnderMax = i;
 					break;
 				}
 			}
-			this.CurrentGear = currentGear;
+			this.CurrentGear = gearUnderMax;
 		}
-		if (!(this.EngineRPM <= this.MinEngineRPM))
+		if (this.EngineRPM > this.MinEngineRPM)
 		{
 			return;
 		}
-		int currentGear2 = this.CurrentGear;
-		for (int num = this.GearRatio.Length - 1; num >= 0; num += -1)
+		int gearOverMin = this.CurrentGear;
+		for (int i = this.GearRatio.Length - 1; i >= 0; i--)
 		{
-			if (!(this.FrontLeftWheel.rpm * this.GearRatio[num] <= this.MinEngineRPM))
+			if (this.FrontLeftWheel.rpm * this.GearRatio[i] > this.MinEngineRPM)
 			{
-				currentGear2 = num;
+				gearOverMin = i;
 				break;
 			}
 		}
-		this.CurrentGear = currentGear2;
+		this.CurrentGear = gearOverMin;
 	}
 
 	public virtual void GetWaypoints()
 	{
 		Transform[] componentsInChildren = this.waypointContainer.GetComponentsInChildren<Transform>();
 		this.waypoints = this.waypointContainer.GetComponentsInChildren<Transform>();
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
 			if (componentsInChildren[i] != this.waypointContainer.transform)
 			{
-				this.waypoints[num] = componentsInChildren[i];
-				num++;
+				this.waypoints[count] = componentsInChildren[i];
+				count++;
 			}
 		}
 	}
 
 	public virtual void NavigateTowardsWaypoint()
 	{
-		Vector3 val = this.transform.InverseTransformPoint(new Vector3(this.waypoints[this.currentWaypoint].position.x, this.transform.position.y, this.waypoints[this.currentWaypoint].position.z));
-		// Unlike val, this direction keeps height, so the car also pitches toward the marker.
-		Quaternion quaternion = Quaternion.LookRotation(this.waypoints[this.currentWaypoint].position - this.transform.position);
+		Vector3 relativeTarget = this.transform.InverseTransformPoint(new Vector3(this.waypoints[this.currentWaypoint].position.x, this.transform.position.y, this.waypoints[this.currentWaypoint].position.z));
+		// Unlike relativeTarget, this direction keeps height, so the car also pitches toward the marker.
+		Quaternion targetRotation = Quaternion.LookRotation(this.waypoints[this.currentWaypoint].position - this.transform.position);
 		// This closes 2.5 * deltaTime of the gap per frame, capped at 1. For example, at 50 fps it
 		// closes 5%.
 		float t = Mathf.Min(2.5f * Time.deltaTime, 1f);
-		this.transform.rotation = Quaternion.Lerp(this.transform.rotation, quaternion, t);
-		Debug.Log(quaternion);
+		this.transform.rotation = Quaternion.Lerp(this.transform.rotation, targetRotation, t);
+		Debug.Log(targetRotation);
 		// The marker advances within 40 units, a tighter radius than carAI's 60. The index wraps
 		// to 0 after the last marker.
-		if (!(val.magnitude >= 40f))
+		if (relativeTarget.magnitude < 40f)
 		{
 			this.currentWaypoint++;
 			if (this.currentWaypoint >= this.waypoints.Length)
