@@ -33,13 +33,13 @@ public class car_spawn : MonoBehaviour
 	{
 		Transform[] componentsInChildren = this.waypointContainer.GetComponentsInChildren<Transform>();
 		this.waypoints = this.waypointContainer.GetComponentsInChildren<Transform>();
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
 			if (componentsInChildren[i] != this.waypointContainer.transform)
 			{
-				this.waypoints[num] = componentsInChildren[i];
-				num++;
+				this.waypoints[count] = componentsInChildren[i];
+				count++;
 			}
 		}
 	}
@@ -49,13 +49,13 @@ public class car_spawn : MonoBehaviour
 		// Stops one entry early because entry i + 1 is only used as the look target for car i.
 		for (int i = 0; i < this.spawn_car_at.Length - 1; i++)
 		{
-			GameObject val = (GameObject)UnityEngine.Object.Instantiate(cars[UnityEngine.Random.Range(0, 3)], waypoints[spawn_car_at[i]].position, Quaternion.identity);
+			GameObject car = (GameObject)UnityEngine.Object.Instantiate(cars[UnityEngine.Random.Range(0, 3)], waypoints[spawn_car_at[i]].position, Quaternion.identity);
 			// This must run before the car's Start, which reads waypointContainer.
-			val.SendMessage("msg", this.gameObject);
-			carAI val2 = (carAI)val.GetComponent("carAI");
-			val.transform.LookAt(waypoints[spawn_car_at[i + 1]]);
+			car.SendMessage("msg", this.gameObject);
+			carAI ai = (carAI)car.GetComponent("carAI");
+			car.transform.LookAt(waypoints[spawn_car_at[i + 1]]);
 			// Starts the car heading for the marker after its spawn point.
-			val2.currentWaypoint = spawn_car_at[i] + 1;
+			ai.currentWaypoint = spawn_car_at[i] + 1;
 		}
 	}
 }

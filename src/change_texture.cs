@@ -10,9 +10,9 @@ public class change_texture : MonoBehaviour
 	{
 		// The int overload excludes the upper bound, so the index is 0..Length-1. The array needs
 		// at least one texture.
-		int num = UnityEngine.Random.Range(0, tex.Length);
+		int index = UnityEngine.Random.Range(0, tex.Length);
 		// renderer.material gives this car its own material instance, so other cars keep their
 		// paint.
-		this.gameObject.renderer.material.mainTexture = tex[num];
+		this.gameObject.renderer.material.mainTexture = tex[index];
 	}
 }

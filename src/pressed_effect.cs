@@ -23,26 +23,26 @@ public class pressed_effect : MonoBehaviour
 
 	private GUITexture tex;
 
-	private Vector3 normal = new Vector3(0.03f, 0.1f, 1f);
+	private Vector3 normal_acc_scale = new Vector3(0.03f, 0.1f, 1f);
 
-	private Vector3 pressed = new Vector3(-0.05f, -0.05f, 1f);
+	private Vector3 pressed_acc_scale = new Vector3(-0.05f, -0.05f, 1f);
 
-	private Vector3 normal1 = new Vector3(0.04f, -0.03f, 1f);
+	private Vector3 normal_brake_scale = new Vector3(0.04f, -0.03f, 1f);
 
-	private Vector3 pressed1 = new Vector3(-0.06f, -0.1f, 1f);
+	private Vector3 pressed_brake_scale = new Vector3(-0.06f, -0.1f, 1f);
 
 	/// <summary>
-	/// This holds the current scale, not the starting one. It is eased 5% of the gap toward a
-	/// target each frame, so about half the gap closes in 14 frames.
+	/// This is eased 5% of the gap toward a target each frame, so about half the gap closes in 14
+	/// frames.
 	/// </summary>
-	private Vector3 original_scale;
+	private Vector3 current_scale;
 
 	public virtual void Start()
 	{
-		GameObject val = GameObject.FindGameObjectWithTag("main");
-		this.obj = (CarMain)val.GetComponent("CarMain");
+		GameObject main = GameObject.FindGameObjectWithTag("main");
+		this.obj = (CarMain)main.GetComponent("CarMain");
 		this.tex = (GUITexture)this.gameObject.GetComponent("GUITexture");
-		this.original_scale = this.tex.transform.localScale;
+		this.current_scale = this.tex.transform.localScale;
 	}
 
 	/// <summary>
@@ -55,27 +55,27 @@ public class pressed_effect : MonoBehaviour
 			if (this.obj.acc_pressed)
 			{
 				this.tex.texture = this.pressed_acc;
-				this.original_scale = Vector3.Lerp(this.original_scale, this.pressed, 0.05f);
-				this.tex.gameObject.transform.localScale = this.original_scale;
+				this.current_scale = Vector3.Lerp(this.current_scale, this.pressed_acc_scale, 0.05f);
+				this.tex.gameObject.transform.localScale = this.current_scale;
 			}
 			else
 			{
 				this.tex.texture = this.normal_acc;
-				this.original_scale = Vector3.Lerp(this.original_scale, this.normal, 0.05f);
-				this.tex.gameObject.transform.localScale = this.original_scale;
+				this.current_scale = Vector3.Lerp(this.current_scale, this.normal_acc_scale, 0.05f);
+				this.tex.gameObject.transform.localScale = this.current_scale;
 			}
 		}
 		else if (this.obj.brake_pressed)
 		{
 			this.tex.texture = this.pressed_brake_image;
-			this.original_scale = Vector3.Lerp(this.original_scale, this.pressed1, 0.05f);
-			this.tex.gameObject.transform.localScale = this.original_scale;
+			this.current_scale = Vector3.Lerp(this.current_scale, this.pressed_brake_scale, 0.05f);
+			this.tex.gameObject.transform.localScale = this.current_scale;
 		}
 		else
 		{
 			this.tex.texture = this.normal_brake_image;
-			this.original_scale = Vector3.Lerp(this.original_scale, this.normal1, 0.05f);
-			this.tex.gameObject.transform.localScale = this.original_scale;
+			this.current_scale = Vector3.Lerp(this.current_scale, this.normal_brake_scale, 0.05f);
+			this.tex.gameObject.transform.localScale = this.current_scale;
 		}
 	}
 }
