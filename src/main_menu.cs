@@ -227,25 +227,25 @@ public class main_menu : MonoBehaviour
         }
 
         this.xp_label = PlayerPrefs.GetInt("total_xp");
-        int xp = PlayerPrefs.GetInt("mission_locker");
+        int level_locked = PlayerPrefs.GetInt("mission_locker");
         // Rank comes from "mission_locker", the same key that unlocks routes in OnGUI, not from
         // "total_xp". Bands: 0-3 Newbie, 4-9 Mature, 10-16 Expert (bus 2), 17-20 Master (bus 2),
         // 21 and up Elite (buses 2 and 3). A missing key reads as 0, so a fresh install is Newbie
         // with only bus 1.
-        if (xp <= 3)
+        if (level_locked <= 3)
         {
             rank_label = "Newbie";
         }
-        else if (xp <= 9)
+        else if (level_locked <= 9)
         {
             rank_label = "Mature";
         }
-        else if (xp <= 16)
+        else if (level_locked <= 16)
         {
             bus2_allow = true;
             rank_label = "Expert";
         }
-        else if (xp <= 20)
+        else if (level_locked <= 20)
         {
             bus2_allow = true;
             rank_label = "Master";
@@ -264,8 +264,8 @@ public class main_menu : MonoBehaviour
 
         // An empty object carrying AdmobInterstitial is created on each Start. Each menu load adds
         // another one.
-        GameObject qqq = new GameObject();
-        qqq.AddComponent("AdmobInterstitial");
+        GameObject ads = new GameObject();
+        ads.AddComponent("AdmobInterstitial");
     }
 
     public void Update()
@@ -286,19 +286,16 @@ public class main_menu : MonoBehaviour
 
         // The base positions 0.6, 29.6 and 58.6 differ by the same 29 used above. If the spacing
         // changes here, it must also change in the bus_no * 29 target.
-        float tmp = 0.6f - this.next_pos;
         Vector3 pos1 = this.car1.transform.position;
-        pos1.x = tmp;
+        pos1.x = 0.6f - this.next_pos;
         this.car1.transform.position = pos1;
 
-        float tmp1 = 29.6f - this.next_pos;
         Vector3 pos2 = this.car2.transform.position;
-        pos2.x = tmp1;
+        pos2.x = 29.6f - this.next_pos;
         this.car2.transform.position = pos2;
 
-        float tmp2 = 58.6f - this.next_pos;
         Vector3 pos3 = this.car3.transform.position;
-        pos3.x = tmp2;
+        pos3.x = 58.6f - this.next_pos;
         this.car3.transform.position = pos3;
 
         // Escape backs out one layer at a time: bus selection first, then route selection (which
@@ -375,7 +372,7 @@ public class main_menu : MonoBehaviour
     {
         if (this.loading == true)
         {
-            GUI.DrawTexture(new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), this.loading_tex);
+            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), this.loading_tex);
 
             // The spinner is centred horizontally and sits 105 px below screen centre. It rotates
             // around its own centre, so the pivot must match the rect's centre used on the next
@@ -390,10 +387,10 @@ public class main_menu : MonoBehaviour
         {
             // All GUI below is laid out for a 1280x800 canvas and stretched to the screen. For
             // example, on 1920x1200 both factors are 1.5. On a different aspect ratio, x and y
-            // stretch unequally. The names are swapped: scale_height holds the horizontal factor.
-            float scale_height = UnityEngine.Screen.width / this.native_width;
-            float scale_width = UnityEngine.Screen.height / this.native_height;
-            GUI.matrix = Matrix4x4.TRS (new Vector3 (0, 0, 0), Quaternion.identity, new Vector3 (scale_height, scale_width, 1));
+            // stretch unequally.
+            float scale_width = Screen.width / this.native_width;
+            float scale_height = Screen.height / this.native_height;
+            GUI.matrix = Matrix4x4.TRS (new Vector3 (0, 0, 0), Quaternion.identity, new Vector3 (scale_width, scale_height, 1));
 
             // The main menu draws only when no other screen flag is set. Every screen change must
             // clear or set these flags together.
@@ -1098,8 +1095,7 @@ public class main_menu : MonoBehaviour
     {
         // Application.LoadLevelAsync replaces this scene when finished. The spinner keeps turning
         // meanwhile because Update and OnGUI still run.
-        AsyncOperation from = Application.LoadLevelAsync(this.level_to_load);
-        yield return from;
+        yield return Application.LoadLevelAsync(this.level_to_load);
     }
 
     /// <summary>
@@ -1140,8 +1136,8 @@ public class main_menu : MonoBehaviour
     /// </summary>
     public void showAdAndExit()
     {
-        GameObject qqq = new GameObject();
-        qqq.AddComponent("AdmobInterstitial");
+        GameObject ads = new GameObject();
+        ads.AddComponent("AdmobInterstitial");
         StartCoroutine(this.WaitAdd());
     }
 
