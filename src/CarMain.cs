@@ -126,8 +126,8 @@ public Rect baseR = new Rect(0,0,81,283);
 public Texture2D base_front;
 public Rect base_frontR = new Rect(0,0,122,82);
 
-private float k = 133;
-private float y = 143;
+private float knob_target_y = 133;
+private float knob_y = 143;
 		
 public bool brake_sound = false;
 private Rect homeR = new Rect(16, 683.5f,250,70);
@@ -170,7 +170,7 @@ public virtual void Awake()
 	city = GameObject.FindGameObjectWithTag("city");
 	timebomb = GameObject.FindGameObjectWithTag("timebomb");
 
-	k = 133;
+	knob_target_y = 133;
 	if(main_menu.level_no <= 10)
 		this_level_xp = 200;
 	else if(main_menu.level_no <= 20)
@@ -297,16 +297,16 @@ public virtual void Start()
 			
 			xp = xp_controller.level_xp;
 	
-	// k only ever holds 133 or 279.4f, so exact comparison works; the gear knob's y slides toward
-	// 279 in reverse and 132 in forward, stopping within a point of the end.
-	if(k == 279.4f && !(y >= 278))
+	// knob_target_y only ever holds 133 or 279.4f, so exact comparison works; the gear knob's y
+	// slides toward 279 in reverse and 132 in forward, stopping within a point of the end.
+	if(knob_target_y == 279.4f && !(knob_y >= 278))
 	{
-		y = Mathf.Lerp(y, 279, Time.deltaTime * 0.3f);
+		knob_y = Mathf.Lerp(knob_y, 279, Time.deltaTime * 0.3f);
 	}
 	
-	if(k == 133 && !(y <= 134))
+	if(knob_target_y == 133 && !(knob_y <= 134))
 	{
-		y = Mathf.Lerp(y, 132, Time.deltaTime * 0.3f);
+		knob_y = Mathf.Lerp(knob_y, 132, Time.deltaTime * 0.3f);
 	}
   }
 
@@ -359,8 +359,6 @@ public virtual void SendInput(CarControl Car)
 			var forward = Mathf.Clamp(acc1, 0.0f, 1.0f);
 			// The negative part of acc1 as a positive amount: acc1 -0.1 gives backward 0.1.
 			var backward = -1 * Mathf.Clamp(acc1, -1.0f, -0.0f);
-			var i = forward;
-			var j = backward;
 		
 		// The handbrake comes from the "Jump" axis, limited to 0..1.
 		var handbrake = Mathf.Clamp(Input.GetAxis("Jump"), 0, 1);
@@ -377,21 +375,21 @@ public virtual void SendInput(CarControl Car)
 		
 		if(reverseRequiresStop)
 		{
-			if(AgainstMovingDirection < GEARSPEEDMIN && i == 0 && j == 0)
+			if(AgainstMovingDirection < GEARSPEEDMIN && forward == 0 && backward == 0)
 				m_bBrakeRelease = true;
 			// && binds tighter than ||: the pedal for the current gear is released.
-			if(Car.gearInput >= 0 && i==0 || Car.gearInput < 0 && j == 0)
+			if(Car.gearInput >= 0 && forward==0 || Car.gearInput < 0 && backward == 0)
 				m_bAccelRelease = true;
 			// In reverse the roles swap: the backward amount drives and the forward amount brakes.
 			if(Car.gearInput < 0)
 			{
-				motorForward = j;
-				brakes = i;
+				motorForward = backward;
+				brakes = forward;
 			}
 			else
 			{
-				motorForward = i;
-				brakes = j;
+				motorForward = forward;
+				brakes = backward;
 			}
 			if(brakes > 0)
 				m_bBrakeRelease = false;
@@ -402,17 +400,17 @@ public virtual void SendInput(CarControl Car)
 			// matches, motor and brakes both stay 0.
 			if(speed > GEARSPEEDMIN)
 			{
-				motorForward = i;
-				brakes = j;
+				motorForward = forward;
+				brakes = backward;
 			}
-			else if(speed <= GEARSPEEDMIN && j > GEARSPEEDMIN)
+			else if(speed <= GEARSPEEDMIN && backward > GEARSPEEDMIN)
 			{
-				motorForward = j;
+				motorForward = backward;
 				brakes = 0;
 			}
-			else if(i > GEARSPEEDMIN && j <= 0)
+			else if(forward > GEARSPEEDMIN && backward <= 0)
 			{
-				motorForward = i;
+				motorForward = forward;
 				brakes = 0;
 			}
 		}
@@ -453,9 +451,8 @@ public virtual void OnGUI()
 			m_CarSettings.externalInput = GUI.Toggle(new Rect(rect.x+160, rect.y+2, 50, 18), m_CarSettings.externalInput, "AI", guiSkin.button);
 		
 		var velocity = new Vector2(Vector3.Dot(Car.rigidbody.velocity,Car.transform.forward),Vector3.Dot(Car.rigidbody.velocity,Car.transform.right));
-			var v = velocity.magnitude;
 			// m/s to km/h: 10 m/s shows as 36.
-			speed_main = (int)(v * (3.6f));
+			speed_main = (int)(velocity.magnitude * 3.6f);
 		
 		var res_w = Screen.width / native_width;
 		var res_h = Screen.height / native_height;
@@ -473,7 +470,7 @@ public virtual void OnGUI()
 					cam1_text.guiTexture.enabled = true;
 					recent_car.gearInput = -1;
 					gear_no = -1;
-					k = 279.4f;
+					knob_target_y = 279.4f;
 					}
 					else if(recent_car.gearInput < 0 && !(speed_main > 4))
 					{
@@ -482,10 +479,10 @@ public virtual void OnGUI()
 					cam1_text.guiTexture.enabled = false;
 					recent_car.gearInput = 1;
 					gear_no = 1;
-					k = 133;
+					knob_target_y = 133;
 					}
 					
-					GUI.DrawTexture(new Rect(1130.9f, y, 80,52), base_front);
+					GUI.DrawTexture(new Rect(1130.9f, knob_y, 80,52), base_front);
 				}
 				
 				if(recent_car.gearInput < 0 && !level_end && !showPause)
@@ -542,9 +539,8 @@ public virtual void OnGUI()
 						Camera.main.SendMessage("Click");
 						level_checker = true;
 		                int next_level = (main_menu.level_no+1);
-		                string y1 = "r1l"+next_level;
 		                main_menu.level_no = next_level;
-		                Application.LoadLevel(y1);
+		                Application.LoadLevel("r1l"+next_level);
 					}
 					if (GUI.Button(homeR,string.Empty, MenuBtn))
 					{
@@ -685,15 +681,15 @@ PlayerPrefs.SetInt("fiv_ach", 1);
 }
 
 // Rank follows the unlocked count: 10 gives "Expert", 21 or more gives "Elite".
-var x = PlayerPrefs.GetInt("mission_locker");
+var level_locked = PlayerPrefs.GetInt("mission_locker");
 
-if(x <= 3)
+if(level_locked <= 3)
 rank_label = "Newbie";
-else if(x <= 9)
+else if(level_locked <= 9)
 rank_label = "Mature";
-else if(x <= 16)
+else if(level_locked <= 16)
 rank_label = "Expert";
-else if(x <= 20)
+else if(level_locked <= 20)
 rank_label = "Master";
 else
 rank_label = "Elite";
